@@ -1,0 +1,66 @@
+using UnityEngine;
+
+public class MenuButtonSlideHandler : MonoBehaviour 
+{
+
+
+	//===>Reference
+	public static MenuButtonSlideHandler staticscript;
+
+
+	//===>Menu Button Slide Effect
+    [Header("Menu Button SLide Effect")]
+    public SlideUI script_play;
+    public SlideUI script_moreGames;
+    public SlideUI script_settings;
+    public SlideUI script_store;
+
+
+	//===>Menu Button SLide positions
+    [Header("Menu Button SLide positions")]
+    public Vector2 mv_playPosi;
+    public Vector2 mv_mgPosi;
+    public Vector2 mv_storePosi;
+    public Vector2 mv_stsPosi;
+
+    public float mf_animationTime;
+
+
+	void OnEnable()
+	{
+		if(staticscript == null)
+		{staticscript = this;}
+	}
+
+	void OnDisable()
+	{
+		if(staticscript != null)
+		{staticscript = null;}
+	}
+
+
+	// Use this for initialization
+	void Start () 
+	{
+
+	}
+	
+	/// <summary>
+	/// The play button and playDelay are not used; only the other three buttons slide in.
+	/// </summary>
+	public void CallMenuButtonSlide(float playDelay,float mgDelay,float storeDelay,float stsDelay)
+	{
+		script_moreGames.SetSlideValue(mf_animationTime,mgDelay,mv_mgPosi);
+		script_store.SetSlideValue(mf_animationTime,storeDelay,mv_storePosi);
+		script_settings.SetSlideValue(mf_animationTime,stsDelay,mv_stsPosi);
+	}
+
+	public void OutMenuButton(float playDelay,float mgDelay,float storeDelay,float stsDelay)
+	{
+		// Moves the buttons off screen to the left at x -2000; y 121 is fixed for every button.
+		script_moreGames.SetSlideValue(1.0f,mgDelay,new Vector2(-2000f,121f));
+		script_store.SetSlideValue(1.0f,storeDelay,new Vector2(-2000f,121f));
+		script_settings.SetSlideValue(1.0f,stsDelay,new Vector2(-2000f,121f));
+	}
+
+}
