@@ -92,7 +92,7 @@ public class LevelSelectionManager : MonoBehaviour
     {
         // Counts visits to this screen across scene loads; the unlock-all popup shows on the
         // seventh visit and resets the count.
-        MenuManager_New.unlockallnum++;
+        MenuManager.unlockallnum++;
         Unlockalllevelspopup.SetActive(false);
 
 
@@ -140,10 +140,10 @@ public class LevelSelectionManager : MonoBehaviour
 
         // When the popup shows, the slide-in is skipped; closeunlockpopup or callunlocklvlbuy
         // start it instead, so the buttons stay hidden behind the popup.
-        if (MenuManager_New.unlockallnum == 7 && PlayerPrefs.GetString(StaticVariables.sv_LevelSelectionArray) != "1111111111111111111111111" && !isShowingDirectLevelsInApp)
+        if (MenuManager.unlockallnum == 7 && PlayerPrefs.GetString(StaticVariables.sv_LevelSelectionArray) != "1111111111111111111111111" && !isShowingDirectLevelsInApp)
         {
             Unlockalllevelspopup.SetActive(true);
-            MenuManager_New.unlockallnum = 0;
+            MenuManager.unlockallnum = 0;
         }
         else
         {
@@ -202,9 +202,9 @@ public class LevelSelectionManager : MonoBehaviour
 		yield return new WaitForSeconds(0.25f);
 		// When the scale finishes, StateSet runs, which shows the medal and sets the menu state.
 		iTween.ScaleTo(mg_levelSelectionParent,iTween.Hash("Scale",Vector3.one,"Time",1,"easetype",iTween.EaseType.easeOutBack,"OnComplete","StateSet","OnCompleteTarget",this.gameObject));
-        // Scrolls to the highest level reached, zero-based and capped at 23. For example, saved
-        // level 25 gives 24, which becomes 23, and saved level 5 gives 4.
-        SwipeControl.mee.currentValue = PlayerPrefs.GetInt(StaticVariables.sv_iprefLevels) - 1 >= 23 ? 23 : PlayerPrefs.GetInt(StaticVariables.sv_iprefLevels) - 1;
+        // Scrolls to the highest level reached, zero-based and capped at 24. For example, saved
+        // level 25 gives 24, and saved level 5 gives 4.
+        SwipeControl.mee.currentValue = PlayerPrefs.GetInt(StaticVariables.sv_iprefLevels) - 1 >= 24 ? 24 : PlayerPrefs.GetInt(StaticVariables.sv_iprefLevels) - 1;
         ButtonUnlockAnim();
 	}
 
@@ -348,6 +348,11 @@ public class LevelSelectionManager : MonoBehaviour
 		// The "FadeValue" callback is looked up by name on this object.
 		iTween.ValueTo(gameObject,iTween.Hash("from",_fromvalue,"to",_toValue,"time",0.35f,"delay",0.12f,
 		"onupdatetarget",this.gameObject,"onupdate","FadeValue","easeType",iTween.EaseType.linear));
+	}
+
+	public void FadeValue(float _value)
+	{
+		mImg_storeAlpha.color = new Color(mImg_storeAlpha.color.r,mImg_storeAlpha.color.g,mImg_storeAlpha.color.b,_value);
 	}
 	public void StoreIn()
 	{

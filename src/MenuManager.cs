@@ -10,6 +10,8 @@ public class MenuManager : MonoBehaviour
 
 	//===>Reference
 	public static MenuManager staticscript;
+	// Visits to the level selection screen; LevelSelectionManager shows the unlock-all popup on the seventh.
+	public static int unlockallnum;
 
 	//===>PopEffect GameObjects
     [Header("PopEffect GameObjects")]
@@ -139,6 +141,7 @@ public class MenuManager : MonoBehaviour
 
 	public void FadeValue(float _value)
 	{
+		mImg_alpha.color = new Color(mImg_alpha.color.r,mImg_alpha.color.g,mImg_alpha.color.b,_value);
 	}
 
 
