@@ -220,8 +220,6 @@ namespace UnityEngine
 
 		public Vector2(float _x, float _y) { x = _x; y = _y; }
 
-		public static Vector2 zero { get { return new Vector2(0, 0); } }
-		public static Vector2 one { get { return new Vector2(1, 1); } }
 		public static implicit operator Vector3(Vector2 _v) { return new Vector3(_v.x, _v.y, 0); }
 		public static implicit operator Vector2(Vector3 _v) { return new Vector2(_v.x, _v.y); }
 		public override string ToString() { return string.Format("({0:F2}, {1:F2})", x, y); }
