@@ -17,9 +17,7 @@ public class LevelSelectionManager : MonoBehaviour
 	//===>Script Component
     [Header("Slide UI scripts")]
     public SlideUI script_back;
-    [Header("Slide UI scripts")]
     public SlideUI script_watchVideo;
-    [Header("Slide UI scripts")]
     public SlideUI script_storeBtn;
     public SlideUI script_UnlockLevels;
     public SlideUI script_more;
@@ -30,11 +28,9 @@ public class LevelSelectionManager : MonoBehaviour
 
 
 	//===>Slide Position
-	[Header("Slide UI scripts")]
+	[Header("Slide Position")]
     public Vector2 mv_backPosi;
-    [Header("Slide UI scripts")]
     public Vector2 m_watchVideoBtnPos;
-    [Header("Slide UI scripts")]
     public Vector2 storeBtnPos;
     public Vector2 mv_UnlockLevelsPosi;
     public Vector2 mv_morePosi;
