@@ -120,7 +120,7 @@ public class LevelSelectionManager : MonoBehaviour
             {
                 if (PlayerPrefs.GetString(StaticVariables.sv_prefVehiclesBought) == "1111111111111111111111111")
                 {
-                    store_unlockAllCarsAndLevelsBtn.gameObject.SetActive(false);
+                    store_unlockAllCarsAndLevelsBtn.SetActive(false);
                 }
             }
         }
@@ -373,15 +373,15 @@ public class LevelSelectionManager : MonoBehaviour
     {
         Debug.Log("unlock all levels  suc");
         script_UnlockLevels.gameObject.SetActive(false);
-        store_unlockAllLevelsBtn.gameObject.SetActive(false);
+        store_unlockAllLevelsBtn.SetActive(false);
     
     }
     public void DisableCarsAndLevelsBtn()
     {
         // Also updates the car screen's copy through its static reference, so that screen must be
         // loaded.
-        store_unlockAllCarsAndLevelsBtn.gameObject.SetActive(false);
-        CarSelectionUIHandler.staticscript.store_unlockAllCarsAndLevelsBtn.gameObject.SetActive(false);
+        store_unlockAllCarsAndLevelsBtn.SetActive(false);
+        CarSelectionUIHandler.staticscript.store_unlockAllCarsAndLevelsBtn.SetActive(false);
     }
 
 
