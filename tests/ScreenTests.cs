@@ -7,12 +7,12 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>One test a job of shared/JOBS.md, then the rules they rest on, through the example's scenes.</summary>
-public class JobTests
+/// <summary>One test for each thing the screens do, then the rules those rest on, through the example's scenes.</summary>
+public class ScreenTests
 {
 	const string All = "1111111111111111111111111";
 
-	public JobTests()
+	public ScreenTests()
 	{
 		Program.AddScenes();
 		PlayerPrefs.DeleteAll();
