@@ -34,7 +34,6 @@ namespace UnityEngine.SceneManagement
 				if(operation.progress < 0.9f || !operation.allowSceneActivation)
 				{Engine.Schedule(null, 0, step); return;}
 				operation.progress = 1;
-				operation.isDone = true;
 				LoadScene(_name);
 			};
 			Engine.Schedule(null, 0, step);

@@ -327,7 +327,6 @@ namespace UnityEngine
 	{
 		public float progress;
 		public bool allowSceneActivation;
-		public bool isDone;
 	}
 
 	public class HeaderAttribute : Attribute
